@@ -32,7 +32,7 @@ namespace SuperBuscaServer
             }
             public static void AtualizarVersao()
             {
-                AutoUpdater.Start("https://updates.example/instalador/AutoUpdaterTest.xml");
+                AutoUpdater.Start(System.Configuration.ConfigurationManager.AppSettings["UrlAtualizacao"]);
                 AutoUpdater.Mandatory = true;
                 Program._timer = new System.Timers.Timer();
                 // With AutoReset off, the timer fires once per enabling, so checks recur only
@@ -46,7 +46,7 @@ namespace SuperBuscaServer
             private static void VerificarAtualizacao(Object sender, ElapsedEventArgs e)
             {
                 Program._timer.Enabled = false;
-                AutoUpdater.Start("https://updates.example/instalador/AutoUpdaterTest.xml");
+                AutoUpdater.Start(System.Configuration.ConfigurationManager.AppSettings["UrlAtualizacao"]);
                 // Re-enabling restarts the hour-long countdown from the end of this check.
                 Program._timer.Enabled = true;
             }

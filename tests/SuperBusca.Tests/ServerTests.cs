@@ -1,0 +1,81 @@
+using System;
+using System.Net;
+using System.Text;
+using System.Threading;
+using SuperBuscaServer;
+using Xunit;
+
+namespace SuperBusca.Tests
+{
+    /// <summary>
+    /// The update check of SuperBuscaServer against a feed on 127.0.0.1 (the address in this
+    /// project's App.config) whose version is not newer, so no message is shown.
+    /// </summary>
+    public class ServerTests : IDisposable
+    {
+        readonly HttpListener listener = new HttpListener();
+        int pedidos;
+
+        public ServerTests()
+        {
+            listener.Prefixes.Add("http://127.0.0.1:18765/instalador/");
+            listener.Start();
+            new Thread(Servir) { IsBackground = true }.Start();
+        }
+
+        void Servir()
+        {
+            byte[] feed = Encoding.UTF8.GetBytes("<item><version>0.0.0.1</version><url>Setup.exe</url></item>");
+            while (listener.IsListening)
+            {
+                try
+                {
+                    HttpListenerContext contexto = listener.GetContext();
+                    Interlocked.Increment(ref pedidos);
+                    contexto.Response.OutputStream.Write(feed, 0, feed.Length);
+                    contexto.Response.Close();
+                }
+                catch (Exception) { }
+            }
+        }
+
+        bool Esperar(int quantos)
+        {
+            for (int i = 0; i < 100 && Volatile.Read(ref pedidos) < quantos; i++) Thread.Sleep(100);
+            return Volatile.Read(ref pedidos) >= quantos;
+        }
+
+        public void Dispose()
+        {
+            // Set back to an hour: the handler may still be re-arming it.
+            if (Program._timer != null) Program._timer.Interval = 3600000;
+            listener.Close();
+        }
+
+        [Fact]
+        public void CriarOContextoPedeOFeedUmaVezEArmaOTimerDeUmaHora()
+        {
+            new Program.CustomApplicationContext();
+
+            Assert.True(Esperar(1));
+            Thread.Sleep(500);
+            Assert.Equal(1, pedidos);
+            Assert.Equal(3600000, Program._timer.Interval);
+            Assert.False(Program._timer.AutoReset);
+            Assert.True(Program._timer.Enabled);
+        }
+
+        [Fact]
+        public void OTimerPedeOFeedDeNovoEVoltaAArmar()
+        {
+            new Program.CustomApplicationContext();
+            Assert.True(Esperar(1));
+
+            Program._timer.Interval = 200;
+
+            // The timer fires once per enabling: a third request shows that the handler armed it again.
+            Assert.True(Esperar(3));
+            Assert.True(Program._timer.Enabled);
+        }
+    }
+}
