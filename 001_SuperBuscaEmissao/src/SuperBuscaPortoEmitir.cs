@@ -242,12 +242,12 @@ namespace SuperBuscaEmissao {
             System.IO.File.Delete(urlFile); 
 
             Thread.Sleep(1000);
-            // 3 click id=
-            driver.FindElement(By.Id("")).Click();
+            // 3 click id=CpfCnpjOuUsuario
+            driver.FindElement(By.Id("CpfCnpjOuUsuario")).Click();
             // 4 click css
             driver.FindElement(By.CssSelector(".headline")).Click(); //Logar CpfCnpjOuUsuario
             //5 CpfCnpjOuUsuario
-            driver.FindElement(By.Id("")).SendKeys(@get("Usuario"));
+            driver.FindElement(By.Id("CpfCnpjOuUsuario")).SendKeys(@get("Usuario"));
             Thread.Sleep(250);
             //6 navegacao-Login-Proximo
             driver.FindElement(By.Id("tag_Home_Login-proximo")).Click();
@@ -287,7 +287,7 @@ namespace SuperBuscaEmissao {
                 }
             }catch(Exception ex) {}
 
-            if(get("ramo")=="531") {
+            if(get("Ramo")=="531") {
                 try {
                     Buscapncone = driver.FindElement(By.Id("auto-consultarcotacoes"));
                     if(Buscapncone != null) {
@@ -335,7 +335,7 @@ namespace SuperBuscaEmissao {
                     }
                 }catch(Exception ex) {}
 
-            } else if(get("ramo")=="114") {
+            } else if(get("Ramo")=="114") {
                 try {
                     Buscapncone = driver.FindElement(By.Id("re"));
                     if(Buscapncone != null) {

@@ -14,23 +14,16 @@ namespace SuperBusca.Tests
             this.portais = portais;
         }
 
-        void TerminaNaPagina(string titulo, params string[] argumentos)
-        {
-            var resultado = portais.Executar(argumentos);
-            Assert.True(resultado.Item1 == 0, resultado.Item2);
-            Assert.Contains("Título: " + titulo + "\n", resultado.Item2);
-        }
-
         [Fact]
         public void HDIAbreACotacao()
         {
-            TerminaNaPagina("HDI - Cotação 4711", "Script=SuperBuscaEmitirHDI", "Dado=4711");
+            portais.TerminaNaPagina("HDI - Cotação 4711", "Script=SuperBuscaEmitirHDI", "Dado=4711");
         }
 
         [Fact]
         public void LibertyNavegarCiaAbreOLoginAntigo()
         {
-            TerminaNaPagina("Liberty - Meu Espaço Corretor - Login", "Script=SuperBuscaEmitirLiberty", "Dado=1");
+            portais.TerminaNaPagina("Liberty - Meu Espaço Corretor - Login", "Script=SuperBuscaEmitirLiberty", "Dado=1");
         }
 
         [Theory]
@@ -39,7 +32,7 @@ namespace SuperBusca.Tests
         [InlineData("51852", "Affinity")]
         public void LibertyNavegarCiaNovoAbreACotacaoDoProdutoNaPrimeiraAgencia(string ciaIRB, string produto)
         {
-            TerminaNaPagina(produto + " - Cotação 90" + ciaIRB + " - Agência 0101 - Centro",
+            portais.TerminaNaPagina(produto + " - Cotação 90" + ciaIRB + " - Agência 0101 - Centro",
                 "Script=SuperBuscaEmitirLiberty", "Metodo=NavegarCiaNovo", "CiaIRB=" + ciaIRB, "Dado=90" + ciaIRB);
         }
 
@@ -58,7 +51,7 @@ namespace SuperBusca.Tests
         [InlineData("114", "Residencial")]
         public void MitsuiAbreACotacaoDoRamo(string ramo, string produto)
         {
-            TerminaNaPagina("Mitsui " + produto + " - Cotação 77" + ramo, "Script=SuperBuscaEmitirMitisui", "Ramo=" + ramo, "Dado=77" + ramo);
+            portais.TerminaNaPagina("Mitsui " + produto + " - Cotação 77" + ramo, "Script=SuperBuscaEmitirMitisui", "Ramo=" + ramo, "Dado=77" + ramo);
         }
 
         [Theory]
@@ -66,7 +59,7 @@ namespace SuperBusca.Tests
         [InlineData("114", "Zurich Residencial - Cotação")]
         public void ZurichAbreACotacaoDoRamo(string ramo, string pagina)
         {
-            TerminaNaPagina(pagina + " 55" + ramo, "Script=SuperBuscaEmitirZurich", "Ramo=" + ramo, "Dado=55" + ramo);
+            portais.TerminaNaPagina(pagina + " 55" + ramo, "Script=SuperBuscaEmitirZurich", "Ramo=" + ramo, "Dado=55" + ramo);
         }
 
         [Fact]

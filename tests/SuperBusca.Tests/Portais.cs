@@ -5,6 +5,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
+using Xunit;
 
 namespace SuperBusca.Tests
 {
@@ -65,6 +66,16 @@ namespace SuperBusca.Tests
                 Directory.Delete(pasta, true);
                 return Tuple.Create(emissao.ExitCode, saida);
             }
+        }
+
+        /// <summary>
+        /// Runs the start with these arguments and asserts that it ended well on the page with this title.
+        /// </summary>
+        public void TerminaNaPagina(string titulo, params string[] argumentos)
+        {
+            var resultado = Executar(argumentos);
+            Assert.True(resultado.Item1 == 0, resultado.Item2);
+            Assert.Contains("Título: " + titulo + "\n", resultado.Item2);
         }
 
         public void Dispose()
