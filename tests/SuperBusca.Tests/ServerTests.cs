@@ -13,17 +13,22 @@ namespace SuperBusca.Tests
     /// </summary>
     public class ServerTests : IDisposable
     {
-        readonly HttpListener listener = new HttpListener();
-        int pedidos;
+        static readonly HttpListener listener = new HttpListener();
+        static int pedidos;
 
-        public ServerTests()
+        static ServerTests()
         {
             listener.Prefixes.Add("http://127.0.0.1:18765/instalador/");
             listener.Start();
             new Thread(Servir) { IsBackground = true }.Start();
         }
 
-        void Servir()
+        public ServerTests()
+        {
+            pedidos = 0;
+        }
+
+        static void Servir()
         {
             byte[] feed = Encoding.UTF8.GetBytes("<item><version>0.0.0.1</version><url>Setup.exe</url></item>");
             while (listener.IsListening)
@@ -47,9 +52,11 @@ namespace SuperBusca.Tests
 
         public void Dispose()
         {
-            // Set back to an hour: the handler may still be re-arming it.
+            // Set back to an hour (the handler may still be re-arming it), and let a check under way
+            // reach the feed before the next test counts. The listener stays open: closing it while
+            // it waits crashes Mono's test host.
             if (Program._timer != null) Program._timer.Interval = 3600000;
-            listener.Close();
+            Thread.Sleep(500);
         }
 
         [Fact]
