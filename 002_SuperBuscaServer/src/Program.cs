@@ -32,6 +32,10 @@ namespace SuperBuscaServer
             }
             public static void AtualizarVersao()
             {
+                // Made here, on the UI thread: the update checks report back on this thread, and the
+                // timer, which raises Elapsed on a pool thread, hands its checks to it.
+                Control controle = new Control();
+                controle.CreateControl();
                 AutoUpdater.Start(System.Configuration.ConfigurationManager.AppSettings["UrlAtualizacao"]);
                 AutoUpdater.Mandatory = true;
                 Program._timer = new System.Timers.Timer();
@@ -40,6 +44,7 @@ namespace SuperBuscaServer
                 Program._timer.AutoReset = false;
                 // The interval is in milliseconds: 3600000 ms = 60 × 60 × 1000, one hour.
                 Program._timer.Interval = 3600000;
+                Program._timer.SynchronizingObject = controle;
                 Program._timer.Elapsed += VerificarAtualizacao;
                 Program._timer.Enabled = true;
             }

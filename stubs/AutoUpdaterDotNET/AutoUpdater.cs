@@ -2,11 +2,11 @@
 // two members that SuperBuscaServer calls and does their work: it reads the update feed, compares
 // its version with the running program's and, where the feed's is newer, offers the update.
 using System;
+using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
 
@@ -20,21 +20,32 @@ namespace AutoUpdaterDotNET
         public static bool Mandatory { get; set; }
 
         /// <summary>
-        /// Returns at once; the feed at url is read and compared in the background.
+        /// Returns at once; the feed at url is read in the background and, like a BackgroundWorker's
+        /// result, compared and offered on the calling thread's synchronization context where it has one.
         /// </summary>
         public static void Start(string url)
         {
-            ThreadPool.QueueUserWorkItem(_ => Verificar(url));
+            BackgroundWorker leitura = new BackgroundWorker();
+            leitura.DoWork += (sender, e) =>
+            {
+                using (WebClient web = new WebClient()) e.Result = web.DownloadString(url);
+            };
+            leitura.RunWorkerCompleted += (sender, e) => Verificar(url, e);
+            leitura.RunWorkerAsync();
         }
 
-        static void Verificar(string url)
+        static void Verificar(string url, RunWorkerCompletedEventArgs leitura)
         {
             try
             {
+                if (leitura.Error != null)
+                {
+                    throw leitura.Error;
+                }
                 using (WebClient web = new WebClient())
                 {
                     XmlDocument feed = new XmlDocument();
-                    feed.LoadXml(web.DownloadString(url));
+                    feed.LoadXml((string)leitura.Result);
                     Version nova = new Version(feed.SelectSingleNode("//item/version").InnerText.Trim());
                     Version atual = (Assembly.GetEntryAssembly() ?? Assembly.GetExecutingAssembly()).GetName().Version;
                     if (nova <= atual)
