@@ -65,13 +65,12 @@ namespace SuperBuscaEmissao
             driver.FindElement(By.LinkText("Buscar Cotação")).Click();
             Thread.Sleep(6500);
 
-            // Moves the pointer 200 by 100 pixels from its current position. action.Click() below
-            // only queues a click and is not followed by Perform, so no click is sent.
+            // Moves the pointer 200 by 100 pixels from its current position and clicks there.
             OpenQA.Selenium.Interactions.Actions action = new OpenQA.Selenium.Interactions.Actions(driver);
             action.MoveByOffset(200, 100).Perform();
             if (action != null)
             {
-                action.Click(); Thread.Sleep(2000);
+                action.Click().Perform(); Thread.Sleep(2000);
             }
 
             IWebElement element = driver.FindElement(By.XPath("//*[@id=\"campoGenerico\"]"));

@@ -83,9 +83,8 @@ namespace SuperBuscaEmissao
                 driver.FindElement(By.Id("btConsultar")).Click();
                 Thread.Sleep(1000);
                 driver.FindElement(By.Id("ddlSelCampo")).Click();
-                // The XPath starts with "//", so it searches the whole page, not only inside
-                // ddlSelCampo; it picks the first option with this exact text.
-                driver.FindElement(By.Id("ddlSelCampo")).FindElement(By.XPath("//option[. = 'Número de Cotação']")).Click();
+                // Picks the option of ddlSelCampo with this exact text.
+                driver.FindElement(By.Id("ddlSelCampo")).FindElement(By.XPath(".//option[. = 'Número de Cotação']")).Click();
                 driver.FindElement(By.Id("txtValorPesquisado")).Click();
                 driver.FindElement(By.Id("txtValorPesquisado")).SendKeys(get("Dado"));
                 driver.FindElement(By.Id("btPesquisar")).Click();
@@ -106,7 +105,7 @@ namespace SuperBuscaEmissao
                 driver.FindElement(By.Id("btConsultar")).Click();
                 Thread.Sleep(1000);
                 driver.FindElement(By.Id("ddlSelCampo")).Click();
-                driver.FindElement(By.Id("ddlSelCampo")).FindElement(By.XPath("//option[. = 'Número de Cotação']")).Click();
+                driver.FindElement(By.Id("ddlSelCampo")).FindElement(By.XPath(".//option[. = 'Número de Cotação']")).Click();
                 driver.FindElement(By.Id("txtValorPesquisado")).Click();
                 driver.FindElement(By.Id("txtValorPesquisado")).SendKeys(get("Dado"));
                 driver.FindElement(By.Id("btPesquisar")).Click();

@@ -196,7 +196,7 @@ namespace SuperBuscaEmissao {
                 driver.FindElement(By.Id("consulta_ramo")).Click();
                 {
                     var dropdown = driver.FindElement(By.Id("consulta_ramo"));
-                    dropdown.FindElement(By.XPath("//option[. = 'Residencial']")).Click();
+                    dropdown.FindElement(By.XPath(".//option[. = 'Residencial']")).Click();
                 }
                 driver.FindElement(By.Id("codigoPedido")).Click();
                 driver.FindElement(By.Id("codigoPedido")).SendKeys(@get("Dado"));
@@ -301,7 +301,7 @@ namespace SuperBuscaEmissao {
                         Buscapncone = driver.FindElement(By.Id("sucursalCorretor"));
                         if(Buscapncone != null) {
                             Buscapncone.Click();
-                            IList<IWebElement> dropDownList = Buscapncone.FindElements(By.XPath("//option"));
+                            IList<IWebElement> dropDownList = Buscapncone.FindElements(By.XPath(".//option"));
                             int AllDropDownListLength = dropDownList.Count;
                             for (int i = 0; i < AllDropDownListLength; i++)
                             {
@@ -321,7 +321,7 @@ namespace SuperBuscaEmissao {
                             //filtroDePesquisa
                             driver.FindElement(By.Id("filtroDePesquisa")).Click();
                             var dropdown = driver.FindElement(By.Id("filtroDePesquisa"));
-                            dropdown.FindElement(By.XPath("//option[. = 'Número Cotação']")).Click();
+                            dropdown.FindElement(By.XPath(".//option[. = 'Número Cotação']")).Click();
                         }
                     } catch(Exception ex) {}
                 try{
