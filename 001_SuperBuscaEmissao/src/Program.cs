@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
+using System.Threading;
 using OpenQA.Selenium;
 using OpenQA.Selenium.Chrome;
 using Scripts;
@@ -43,6 +44,9 @@ namespace SuperBuscaEmissao
             try
             {
                 navegar.Invoke(rotina, new object[] { parms, driver });
+                // A routine may end on the click that opens its last page: let that page start loading,
+                // so that the title below is read once it has loaded.
+                Thread.Sleep(2000);
                 Console.WriteLine("Título: " + driver.Title);
                 Console.WriteLine("Endereço: " + driver.Url);
                 Console.WriteLine("Tecle Enter para fechar o navegador.");
