@@ -42,31 +42,28 @@ namespace AutoUpdaterDotNET
                 {
                     throw leitura.Error;
                 }
-                using (WebClient web = new WebClient())
+                XmlDocument feed = new XmlDocument();
+                feed.LoadXml((string)leitura.Result);
+                Version nova = new Version(feed.SelectSingleNode("//item/version").InnerText.Trim());
+                Version atual = (Assembly.GetEntryAssembly() ?? Assembly.GetExecutingAssembly()).GetName().Version;
+                if (nova <= atual)
                 {
-                    XmlDocument feed = new XmlDocument();
-                    feed.LoadXml((string)leitura.Result);
-                    Version nova = new Version(feed.SelectSingleNode("//item/version").InnerText.Trim());
-                    Version atual = (Assembly.GetEntryAssembly() ?? Assembly.GetExecutingAssembly()).GetName().Version;
-                    if (nova <= atual)
-                    {
-                        return;
-                    }
-                    string texto = "Há uma nova versão disponível: " + nova + ". A versão em uso é " + atual + ".";
-                    if (Mandatory)
-                    {
-                        MessageBox.Show(texto, "Atualização disponível", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                    }
-                    else if (MessageBox.Show(texto + "\nDeseja atualizar agora?", "Atualização disponível", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
-                    {
-                        return;
-                    }
-                    Uri instalador = new Uri(new Uri(url), feed.SelectSingleNode("//item/url").InnerText.Trim());
-                    string arquivo = Path.Combine(Path.GetTempPath(), Path.GetFileName(instalador.LocalPath));
-                    web.DownloadFile(instalador, arquivo);
-                    Process.Start(arquivo);
-                    Environment.Exit(0);
+                    return;
                 }
+                string texto = "Há uma nova versão disponível: " + nova + ". A versão em uso é " + atual + ".";
+                if (Mandatory)
+                {
+                    MessageBox.Show(texto, "Atualização disponível", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                }
+                else if (MessageBox.Show(texto + "\nDeseja atualizar agora?", "Atualização disponível", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
+                {
+                    return;
+                }
+                Uri instalador = new Uri(new Uri(url), feed.SelectSingleNode("//item/url").InnerText.Trim());
+                string arquivo = Path.Combine(Path.GetTempPath(), Path.GetFileName(instalador.LocalPath));
+                using (WebClient web = new WebClient()) web.DownloadFile(instalador, arquivo);
+                Process.Start(arquivo);
+                Environment.Exit(0);
             }
             catch (Exception e)
             {
