@@ -261,47 +261,47 @@ namespace SuperBuscaEmissao {
             driver.FindElement(By.Id("tag_Home_Login-entrar")).Click();
             Thread.Sleep(7000);
 
-            IWebElement Buscapncone;
+            IWebElement elemento;
 
             try {
-                Buscapncone = driver.FindElement(  By.CssSelector("#modal-comunicacao-de881faa-917a-4175-b3c9-fd914cb3c23e .icon-nav-fechar"));
-                if(Buscapncone != null) {
-                    Buscapncone.Click();
+                elemento = driver.FindElement(  By.CssSelector("#modal-comunicacao-de881faa-917a-4175-b3c9-fd914cb3c23e .icon-nav-fechar"));
+                if(elemento != null) {
+                    elemento.Click();
                     Thread.Sleep(1000);
                 }
             }catch(Exception ex) {}
 
             try {
-                Buscapncone = driver.FindElement(By.XPath("/html/body/main/div[4]/div[6]/section/div/div[2]/div/div/div[1]/button"));
-                if(Buscapncone != null) {
-                    Buscapncone.Click();
+                elemento = driver.FindElement(By.XPath("/html/body/main/div[4]/div[6]/section/div/div[2]/div/div/div[1]/button"));
+                if(elemento != null) {
+                    elemento.Click();
                     Thread.Sleep(1000);
                 }
             }catch(Exception ex) {}
 
             try {
-                    Buscapncone = driver.FindElement(By.CssSelector("#modal-comunicacao-2cd04508-6d8e-4dcb-8343-15df8aecfe3d .icon-nav-fechar"));
-                if(Buscapncone != null) {
-                    Buscapncone.Click();
+                    elemento = driver.FindElement(By.CssSelector("#modal-comunicacao-2cd04508-6d8e-4dcb-8343-15df8aecfe3d .icon-nav-fechar"));
+                if(elemento != null) {
+                    elemento.Click();
                     Thread.Sleep(500);
                 }
             }catch(Exception ex) {}
 
             if(get("Ramo")=="531") {
                 try {
-                    Buscapncone = driver.FindElement(By.Id("auto-consultarcotacoes"));
-                    if(Buscapncone != null) {
-                        Buscapncone.Click();
+                    elemento = driver.FindElement(By.Id("auto-consultarcotacoes"));
+                    if(elemento != null) {
+                        elemento.Click();
                          Thread.Sleep(2000);
                         driver.SwitchTo().Frame( driver.FindElement(By.XPath("/html/body/main/div[4]/div/section/div/iframe")));
                         Thread.Sleep(2000);
                     }
                 } catch(Exception ex) {}
                 try {
-                        Buscapncone = driver.FindElement(By.Id("sucursalCorretor"));
-                        if(Buscapncone != null) {
-                            Buscapncone.Click();
-                            IList<IWebElement> dropDownList = Buscapncone.FindElements(By.XPath(".//option"));
+                        elemento = driver.FindElement(By.Id("sucursalCorretor"));
+                        if(elemento != null) {
+                            elemento.Click();
+                            IList<IWebElement> dropDownList = elemento.FindElements(By.XPath(".//option"));
                             int AllDropDownListLength = dropDownList.Count;
                             for (int i = 0; i < AllDropDownListLength; i++)
                             {
@@ -316,8 +316,8 @@ namespace SuperBuscaEmissao {
                         }
                     } catch(Exception ex) {}
                     try {
-                        Buscapncone = driver.FindElement(By.Id("filtroDePesquisa"));
-                        if(Buscapncone != null) {
+                        elemento = driver.FindElement(By.Id("filtroDePesquisa"));
+                        if(elemento != null) {
                             //filtroDePesquisa
                             driver.FindElement(By.Id("filtroDePesquisa")).Click();
                             var dropdown = driver.FindElement(By.Id("filtroDePesquisa"));
@@ -325,8 +325,8 @@ namespace SuperBuscaEmissao {
                         }
                     } catch(Exception ex) {}
                 try{
-                    Buscapncone = driver.FindElement(By.Id("input-filtro-searchfield-num-cot"));
-                    if(Buscapncone != null) {
+                    elemento = driver.FindElement(By.Id("input-filtro-searchfield-num-cot"));
+                    if(elemento != null) {
                         //input-filtro-searchfield-num-cot
                         driver.FindElement(By.Id("input-filtro-searchfield-num-cot")).Click();
                         driver.FindElement(By.Id("input-filtro-searchfield-num-cot")).SendKeys(@get("Dado"));
@@ -337,25 +337,25 @@ namespace SuperBuscaEmissao {
 
             } else if(get("Ramo")=="114") {
                 try {
-                    Buscapncone = driver.FindElement(By.Id("re"));
-                    if(Buscapncone != null) {
-                        Buscapncone.Click();
+                    elemento = driver.FindElement(By.Id("re"));
+                    if(elemento != null) {
+                        elemento.Click();
                         Thread.Sleep(500);
                     }
                 }catch(Exception ex) {}
                 
                 try {
-                    Buscapncone = driver.FindElement(By.Id("re-cotacoes"));
-                    if(Buscapncone != null) {
-                        Buscapncone.Click();
+                    elemento = driver.FindElement(By.Id("re-cotacoes"));
+                    if(elemento != null) {
+                        elemento.Click();
                         Thread.Sleep(500);
                     }
                 }catch(Exception ex) {}
 
                 try {
-                    Buscapncone = driver.FindElement(By.Id("re-cotacoes-residencialsobmedida"));
-                    if(Buscapncone != null) {
-                        Buscapncone.Click();
+                    elemento = driver.FindElement(By.Id("re-cotacoes-residencialsobmedida"));
+                    if(elemento != null) {
+                        elemento.Click();
                         Thread.Sleep(3000);
                     }
                 }catch(Exception ex) {}
@@ -363,9 +363,9 @@ namespace SuperBuscaEmissao {
                 driver.SwitchTo().Frame( driver.FindElement(By.XPath("/html/body/main/div[5]/div/section/div/iframe")));
 
                 try {
-                    Buscapncone = driver.FindElement(By.Id("nav-link-dd-C"));
-                    if(Buscapncone != null) {
-                        Buscapncone.Click();
+                    elemento = driver.FindElement(By.Id("nav-link-dd-C"));
+                    if(elemento != null) {
+                        elemento.Click();
                         Thread.Sleep(1000);
                     }
                 }catch(Exception ex) {}
@@ -377,10 +377,10 @@ namespace SuperBuscaEmissao {
 
                Thread.Sleep(500);
                try {
-                        Buscapncone = driver.FindElement(By.Id("formConsulta:cdSucursal"));
-                        if(Buscapncone != null) {
-                            Buscapncone.Click();
-                            IList<IWebElement> dropDownList = Buscapncone.FindElements(By.XPath("//*[@id=\"formConsulta:cdSucursal\"]/option"));
+                        elemento = driver.FindElement(By.Id("formConsulta:cdSucursal"));
+                        if(elemento != null) {
+                            elemento.Click();
+                            IList<IWebElement> dropDownList = elemento.FindElements(By.XPath("//*[@id=\"formConsulta:cdSucursal\"]/option"));
                             int AllDropDownListLength = dropDownList.Count;
                             for (int i = 0; i < AllDropDownListLength; i++)
                             {
