@@ -14,21 +14,21 @@ namespace SuperBuscaEmissao {
 
         public void NavegarCia(List<KeyValue> parms, ref IWebDriver driver) {
                 // 1
-            String str_cot_tokio = "https://www.tokiomarine.com.br/";
+            String urlCia = "https://www.tokiomarine.com.br/";
             this.parms = parms;
             String filetext = "<html xmlns='http://www.w3.org/1999/xhtml'><TITLE>Acessando o site da seguradora</TITLE><head></head><body><head><style>button{cursor:pointer;border: 0px none;background-color: transparent;padding: 0px 0px 0px 0px;}button.img{border: 0px none;}</style></head><body><form style='text-align: center;' name='meu_form' method='POST' action='#URL'><button type='submit' name='Enviar'> <img src='https://www.calcportal.example/img/SC_acessando.png' style='margin-top: -15%;' </button></form></body></html>";
-            filetext = filetext.Replace("#URL", str_cot_tokio);
-            String pathFile = @"Login.htm";
-            String urlFile = @get("PathChromeDriver") + "\\" + pathFile; 
-            System.IO.File.WriteAllText(urlFile, filetext);
+            filetext = filetext.Replace("#URL", urlCia);
+            String nameHtmlFile = @"Login.htm";
+            String htmlFile = @get("PathChromeDriver") + "\\" + nameHtmlFile; 
+            System.IO.File.WriteAllText(htmlFile, filetext);
             this.js = (IJavaScriptExecutor) driver;
             vars = new Dictionary<String, Object>();
             
-            String urlFile2 = @get("PathChromeDriver").Replace("\\","/") + "/" + pathFile; 
+            String urlFile2 = @get("PathChromeDriver").Replace("\\","/") + "/" + nameHtmlFile; 
             driver.Navigate().GoToUrl("file:///" + urlFile2);
             driver.FindElement(By.Name("meu_form")).FindElement(By.Name("Enviar")).Click();
 
-            System.IO.File.Delete(urlFile); 
+            System.IO.File.Delete(htmlFile); 
 
             Thread.Sleep(3000);
             // 2 
@@ -115,21 +115,21 @@ namespace SuperBuscaEmissao {
         public IDictionary<String, Object> vars { get; private set; }
 
         public void NavegarCia(List<KeyValue> parms, ref IWebDriver driver) {
-            String str_cot_tokio = "https://robocotadores.sompo.com.br/RoboCotadores_Th/Login.aspx";
+            String urlCia = "https://robocotadores.sompo.com.br/RoboCotadores_Th/Login.aspx";
             this.parms = parms;
             String filetext = "<html xmlns='http://www.w3.org/1999/xhtml'><TITLE>Acessando o site da seguradora</TITLE><head></head><body><head><style>button{cursor:pointer;border: 0px none;background-color: transparent;padding: 0px 0px 0px 0px;}button.img{border: 0px none;}</style></head><body><form style='text-align: center;' name='meu_form' method='POST' action='#URL'><button type='submit' name='Enviar'> <img src='https://www.calcportal.example/img/SC_acessando.png' style='margin-top: -15%;' </button></form></body></html>";
-            filetext = filetext.Replace("#URL", str_cot_tokio);
-            String pathFile = @"Login.htm";
-            String urlFile = @get("PathChromeDriver") + "\\" + pathFile; 
-            System.IO.File.WriteAllText(urlFile, filetext);
+            filetext = filetext.Replace("#URL", urlCia);
+            String nameHtmlFile = @"Login.htm";
+            String htmlFile = @get("PathChromeDriver") + "\\" + nameHtmlFile; 
+            System.IO.File.WriteAllText(htmlFile, filetext);
             this.js = (IJavaScriptExecutor) driver;
             vars = new Dictionary<String, Object>();
             
-            String urlFile2 = @get("PathChromeDriver").Replace("\\","/") + "/" + pathFile; 
+            String urlFile2 = @get("PathChromeDriver").Replace("\\","/") + "/" + nameHtmlFile; 
             driver.Navigate().GoToUrl("file:///" + urlFile2);
             driver.FindElement(By.Name("meu_form")).FindElement(By.Name("Enviar")).Click();
 
-            System.IO.File.Delete(urlFile); 
+            System.IO.File.Delete(htmlFile); 
 
             Thread.Sleep(2000);
             //Clicar "Estou de acordo"
@@ -225,21 +225,21 @@ namespace SuperBuscaEmissao {
         public IDictionary<String, Object> vars { get; private set; }
 
         public void NavegarCia(List<KeyValue> parms, ref IWebDriver driver) {
-            String str_cot_tokio = "https://wwws.bradescoseguros.com.br/100Corretor/br/home/default.asp?site=bs";
+            String urlCia = "https://wwws.bradescoseguros.com.br/100Corretor/br/home/default.asp?site=bs";
             this.parms = parms;
             String filetext = "<html xmlns='http://www.w3.org/1999/xhtml'><TITLE>Acessando o site da seguradora</TITLE><head></head><body><head><style>button{cursor:pointer;border: 0px none;background-color: transparent;padding: 0px 0px 0px 0px;}button.img{border: 0px none;}</style></head><body><form style='text-align: center;' name='meu_form' method='POST' action='#URL'><button type='submit' name='Enviar'> <img src='https://www.calcportal.example/img/SC_acessando.png' style='margin-top: -15%;' </button></form></body></html>";
-            filetext = filetext.Replace("#URL", str_cot_tokio);
-            String pathFile = @"Login.htm";
-            String urlFile = @get("PathChromeDriver") + "\\" + pathFile; 
-            System.IO.File.WriteAllText(urlFile, filetext);
+            filetext = filetext.Replace("#URL", urlCia);
+            String nameHtmlFile = @"Login.htm";
+            String htmlFile = @get("PathChromeDriver") + "\\" + nameHtmlFile; 
+            System.IO.File.WriteAllText(htmlFile, filetext);
             this.js = (IJavaScriptExecutor) driver;
             vars = new Dictionary<String, Object>();
             
-            String urlFile2 = @get("PathChromeDriver").Replace("\\","/") + "/" + pathFile; 
+            String urlFile2 = @get("PathChromeDriver").Replace("\\","/") + "/" + nameHtmlFile; 
             driver.Navigate().GoToUrl("file:///" + urlFile2);
             driver.FindElement(By.Name("meu_form")).FindElement(By.Name("Enviar")).Click();
 
-            System.IO.File.Delete(urlFile); 
+            System.IO.File.Delete(htmlFile); 
 
             Thread.Sleep(1000);
             // 3 click id=CpfCnpjOuUsuario
