@@ -128,7 +128,7 @@ namespace SuperBuscaEmissao
                     int count = AllDropDownList.Count;
                     for (int i = 0; i < count; i++)
                     {
-                        Comum.log("AllDropDownList[i].Text= ["+ AllDropDownList[i].Text.ToString()+"]");
+                        Comum.log("AllDropDownList[i].Text= ["+ AllDropDownList[i].Text+"]");
                         if (AllDropDownList[i].Text != "Selecione")
                         {
                             AllDropDownList[i].Click();
